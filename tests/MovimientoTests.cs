@@ -8,7 +8,7 @@ public class MovimientoTests
     public void ElRobotAceleraHastaSuMaximoGiraYFrenaSinPerderSuRumbo()
     {
         var salida = Jugar("click:Jugar", "", "50 Horizontal=1");
-        Assert.Contains("frame 1 Nivel", salida);
+        Assert.Contains(" Nivel robot", salida);
         Assert.Contains("Energia: value 3", salida);
         Assert.Contains("Dialogo: text Intro1", salida);
         Assert.Equal(5f, En<Rigidbody>("Robot").velocity.x, 3);
@@ -16,7 +16,7 @@ public class MovimientoTests
 
         Jugar("click:Jugar", "", "20 Horizontal=1 Vertical=1");
         Assert.Equal(5f, En<Rigidbody>("Robot").velocity.magnitude, 2);
-        Program.Line("50");
+        Seguir("50");
         Assert.Equal(new Vector3(), En<Rigidbody>("Robot").velocity);
         Assert.Equal(new Vector3(1, 0, 1).normalized, GameObject.Find("Robot").transform.forward);
     }

@@ -8,11 +8,18 @@ using Xunit;
 // Plays the example's scenes from the menu with input lines, as a player would, and returns what was printed.
 static class Partida
 {
+    static StringWriter salida;
+
     public static string Jugar(params string[] lineas)
     {
-        var salida = new StringWriter();
-        Console.SetOut(salida);
+        Console.SetOut(salida = new StringWriter());
         Program.Start();
+        return Seguir(lineas);
+    }
+
+    // Plays on in the same scene; returns all that was printed since Jugar.
+    public static string Seguir(params string[] lineas)
+    {
         foreach (var linea in lineas) salida.WriteLine(Program.Line(linea));
         return salida.ToString();
     }

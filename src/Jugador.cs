@@ -112,6 +112,7 @@ public class Jugador : MonoBehaviour
             chatarraActual-=reqChatarra.valor;
             Reparar();
             print("Reparacion exitosa. Nivel de chatarra =" + chatarraActual);
+            text.text =chatarraActual.ToString();
         } 
     }
 

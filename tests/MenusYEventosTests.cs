@@ -35,7 +35,7 @@ public class MenusYEventosTests
     [Fact]
     public void LosEventosRegistranUnaVezAvisanATodosYElDelRespawnSaltaSoloUnaVez()
     {
-        Jugar("click:Jugar");
+        Jugar("click:Jugar", "Escape", "click:Reiniciar");
         int veces = 0;
         var evento = ScriptableObject.CreateInstance<GameEvent>();
         var uno = Oyente("Uno", evento, () => veces++);

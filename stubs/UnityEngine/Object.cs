@@ -176,7 +176,9 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static int? sceneToLoad;
 
-        static Component[] Running() => objects.Where(o => o.Active).SelectMany(o => o.components).Where(c => c.awake).ToArray();
+        // The components of active objects.
+        internal static IEnumerable<Component> Live() => objects.Where(o => o.Active).SelectMany(o => o.components);
+        static Component[] Running() => Live().Where(c => c.awake).ToArray();
 
         public static void Frame()
         {
@@ -184,7 +186,7 @@ namespace UnityEngine
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.time += Time.deltaTime;
 
-            var fresh = objects.Where(o => o.Active).SelectMany(o => o.components).Where(c => !c.awake).ToArray();
+            var fresh = Live().Where(c => !c.awake).ToArray();
             foreach (var c in fresh) { c.awake = true; c.Send("Awake", null); }
             foreach (var c in fresh) c.Send("OnEnable", null);
             foreach (var c in fresh) c.Send("Start", null);

@@ -35,8 +35,7 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Colliders() =>
-            Engine.objects.Where(o => o.Active).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        static List<Collider> Colliders() => Engine.Live().OfType<Collider>().Where(c => c.enabled).ToList();
 
         internal static void Contacts()
         {

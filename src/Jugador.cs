@@ -102,7 +102,7 @@ public class Jugador : MonoBehaviour
         direccion = new Vector3(playerInput.x, 0f, playerInput.y);
         velocidadDeseada = new Vector3(playerInput.x, 0f, playerInput.y) * maxVelocidad;
         
-        if(Input.GetKey(KeyCode.LeftShift) && puedeHablar && audioData != null){
+        if(Input.GetKeyDown(KeyCode.LeftShift) && puedeHablar && audioData != null){
             audioData.Play(0);
             print("Debe hablar");
         }

@@ -33,12 +33,11 @@ public class Manager : MonoBehaviour
     }
     public void logicaPausa(){
         if(Input.GetKeyDown(KeyCode.Escape)){
-            // During game over Escape always takes the unpause branch. That only hides the pause
-            // menu.
+            // During game over Escape does nothing, so time stays stopped behind the end menu.
             if(!pausa && !gameOver){
                 //juego no está pausado
                 activarPausa();
-            }else{
+            }else if(pausa){
                 //está pausado
                 desactivarPausa();
             }

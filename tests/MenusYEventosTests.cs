@@ -58,19 +58,19 @@ public class MenusYEventosTests
     [Fact]
     public void LaMetaTerminaElNivelUnaSolaVez()
     {
-        var salida = Jugar("click:Jugar", "", "165 Horizontal=1", "Space", "200 Horizontal=1");
-        Assert.Contains("Dialogo: text Final\nFondo: shown", salida);
+        // Out of the goal and back in before the end menu comes up.
+        var salida = Jugar("click:Jugar", "", "165 Horizontal=1", "Space", "88 Horizontal=1", "20 Horizontal=-1", "55 Horizontal=1");
+        Assert.Single(Regex.Matches(salida, "Dialogo: text Final\nFondo: shown"));
         Assert.Contains("MenuFin: shown", salida);
         Assert.Equal("Final", En<Text>("Dialogo").text);
         var posicion = Posicion("Robot");
         Seguir("20 Horizontal=1");
         Assert.Equal(posicion, Posicion("Robot"));
 
-        Seguir("Escape");
-        Assert.Equal(1, Time.timeScale);
+        Seguir("Escape", "20 Horizontal=1");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(posicion, Posicion("Robot"));
         Assert.True(GameObject.Find("MenuFin").activeSelf);
-        Seguir("60 Horizontal=-1", "60 Horizontal=1", "100");
-        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -40,10 +41,10 @@ public class RecogidaTests
         Assert.DoesNotContain("plays voz", salida);
         Assert.Equal(2, En<Jugador>("Robot").numElementos);
 
-        salida = Seguir("50 Horizontal=1", "LeftShift");
+        salida = Seguir("50 Horizontal=1", "5 LeftShift");
         Assert.Contains("Robot: range 4", salida);
         Assert.Contains("Cabeza: sprite cabeza3\nTodos los elmementos recogidos", salida);
-        Assert.Contains("Robot: plays voz", salida);
+        Assert.Single(Regex.Matches(salida, "Robot: plays voz"));
         Assert.Equal(0, En<Jugador>("Robot").numElementos);
         Assert.Null(GameObject.Find("Boca") ?? GameObject.Find("Ojos") ?? GameObject.Find("Oidos"));
     }
